@@ -1,0 +1,12 @@
+using GooglePlayGames.BasicApi;
+
+namespace Com.Google.Android.Gms.Common.Api
+{
+    /// <summary>
+    /// R is limited to Result, so onResult always receives something with getStatus.
+    /// </summary>
+    public interface ResultCallback<R> where R : Result
+    {
+        void onResult(R arg_Result_1);
+    }
+}
