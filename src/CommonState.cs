@@ -1,7 +1,6 @@
 using Common.Managers;
 using Common.Waterfall;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>

@@ -2,18 +2,11 @@ using System;
 using UnityEngine;
 using Common.Behaviours;
 using Common.Managers;
-using Common.Managers.PlayGames;
-using Common.Managers.PlayGames.Common;
-using Common.SoundBundle;
-using Common.Managers.Ads;
 using Random = UnityEngine.Random;
 using TMPro;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using UnityEngine.SocialPlatforms;
-using UnityEngine.Advertisements;
-using UnityEngine.AppodealAds.Unity.Api;
-using UnityEngine.AppodealAds.Unity.Common;
 
 /// <summary>
 /// Home screen. It first animates love earned elsewhere. With nothing pending it may show the rate

@@ -1,13 +1,9 @@
 using System;
 using Gameplay;
 using Common.Managers;
-using Common.Managers.Ads;
 using Common.Waterfall;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.Advertisements;
-using UnityEngine.AppodealAds.Unity.Api;
-using UnityEngine.AppodealAds.Unity.Common;
 using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 

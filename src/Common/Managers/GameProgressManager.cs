@@ -22,7 +22,7 @@ namespace Common.Managers
 
         //Love
 
-        public int[] loveMax = new int[]{ 10, 20, 30 };
+        public int[] loveMax = new int[]{ 10, 20, 30, 40 };
         public int[] decreasePerMin = new int[4] { 0, 1, 2, 3 };
         public float decreaseTimer = 60f;
 
@@ -63,13 +63,17 @@ namespace Common.Managers
 
             Load();
 
+            for (int i = 0; i < 4; i++)
+            {
+                loveMax[i] = modelManager.datingSettings.GetLoveLevelLimit(i);
+                decreasePerMin[i] = modelManager.datingSettings.GetLoveDecreasePerLevel(i);
+            }
+
             decreaseTimer = modelManager.datingSettings.GetLoveDecreasePerTime();
 
             // Whole elapsed decay steps since the last save, e.g. 250 s elapsed at 60 s per step
             // gives 4, so level 2 loses 4 * 2 = 8 love.
             lastTimeMinutes = Mathf.FloorToInt((currentTimeStamp - lastTimeStamp) / decreaseTimer);
-            // Offline decay is applied before the settings loop below, so it uses the inspector
-            // defaults for decreasePerMin, not the downloaded values.
             if(loveProgress > 0 && lastTimeMinutes > 0)
             {
                 // decreasePerMin holds negative values from settings, so adding them lowers love.
@@ -81,14 +85,6 @@ namespace Common.Managers
             }
 
             CheckHomeProgress();
-
-            // Four entries are written, so loveMax must hold at least four elements by now or this
-            // throws; the inspector default has three.
-            for (int i = 0; i < 4; i++)
-            {
-                loveMax[i] = modelManager.datingSettings.GetLoveLevelLimit(i);
-                decreasePerMin[i] = modelManager.datingSettings.GetLoveDecreasePerLevel(i);
-            }
         }
 
         void Update()
@@ -141,7 +137,7 @@ namespace Common.Managers
 
             // At most one level-up per call; leftover love above the next threshold stays until
             // CheckLoveProgress or a later call.
-            if (level < 4 && loveProgress >= loveMax[level])
+            if (level < loveMax.Length - 1 && loveProgress >= loveMax[level])
             {
                 loveProgress -= loveMax[level];
                 level++;
@@ -203,9 +199,8 @@ namespace Common.Managers
 
         public void CheckLoveProgress()
         {
-            // level is raised without an upper bound here, so calling this at the last level
-            // indexes past loveMax.
-            if (loveProgress >= loveMax[level])
+            // The last level is never raised.
+            if (level < loveMax.Length - 1 && loveProgress >= loveMax[level])
             {
                 loveProgress -= loveMax[level];
                 level++;

@@ -1,7 +1,7 @@
 namespace Common.Waterfall
 {
     /// <summary>
-    /// watchedAdTillTheEnd tells whether the rewarded ad played to the end.
+    /// rewardGiven tells whether the rewarded ad played to the end.
     /// </summary>
-    public delegate void OnShowRewardedAdCompleted(bool watchedAdTillTheEnd);
+    public delegate void OnShowRewardedAdCompleted(bool rewardGiven);
 }
