@@ -41,8 +41,8 @@ public static class GameScene
         Text("ChatText", chatBot.uiPrefab.transform, "chat");
         managers.AddComponent<CanvasManager>().canvas = canvas;
         var music = managers.AddComponent<MusicManager>();
-        music.musicSource = Obj("Music", managers.transform).AddComponent<AudioSource>();
-        music.soundSource = Obj("Sounds", managers.transform).AddComponent<AudioSource>();
+        music.musicSource = Obj("MusicSource", managers.transform).AddComponent<AudioSource>();
+        music.soundSource = Obj("SoundSource", managers.transform).AddComponent<AudioSource>();
         music.buttonClickClip = Asset<AudioClip>("ButtonClick");
         var girls = managers.AddComponent<GirlManager>();
         girls.choosedGirlName = "Anna";
@@ -85,6 +85,7 @@ public static class GameScene
             titleTranslationID = "minigame." + i + ".title",
             tutorialTranslationID = "minigame." + i + ".tutorial",
         }).ToArray();
+        miniGames.choosedMiniGame = miniGames.miniGamesList[0];
 
         menu.states = new GameObject[6];
         popUps.popUps = new GameObject[Enum.GetValues(typeof(PopUpStates)).Length];
@@ -146,6 +147,7 @@ public static class GameScene
         home.addLoveParticles = particles.AddComponent<LoveParticleAttractor>();
         home.addLoveParticles.sliderAnimator = slider.GetComponent<Animator>();
         Set(home.addLoveParticles, "_attractorTransform", slider.transform);
+        Set(home.addLoveParticles, "_particleSystem", particles.GetComponent<ParticleSystem>());
         home.decreaseLoveParticles = Ui("DecreaseLoveParticles", home.transform).AddComponent<ParticleSystem>();
         home.devSettings = Ui("DevSettings", home.transform);
         home.devTestRandomEvent = Button("DevTestRandomEvent", home.devSettings.transform);
@@ -274,8 +276,8 @@ public static class GameScene
     private static void Date<T>(PopUpManager popUps, PopUpStates state, Transform canvas, string cutScene) where T : CommonState
     {
         var popUp = PopUp<T>(popUps, state, canvas);
-        Set(popUp, "cutScenePrefab", cutScene == null ? null : CutScenePrefab(cutScene));
         Fill(popUp);
+        Set(popUp, "cutScenePrefab", cutScene == null ? null : CutScenePrefab(cutScene));
         Buttons(popUp, Pop(PopUpStates.none, Button("Close", popUp.transform)));
     }
 

@@ -33,7 +33,6 @@ namespace UnityEngine
         public static void SetString(string key, string value) { values[key] = value; }
         public static bool HasKey(string key) { return values.ContainsKey(key); }
         public static void DeleteKey(string key) { values.Remove(key); }
-        public static void DeleteAll() { values.Clear(); }
 
         public static void Save()
         {
@@ -94,18 +93,12 @@ namespace UnityEngine
         internal static System.Random generator = new System.Random(1);
 
         public static int Range(int min, int max) { return max > min ? generator.Next(min, max) : min; }
-        public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
     }
 
     public static class Mathf
     {
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-        public static int RoundToInt(float f) { return (int)Math.Round(f); }
         public static float Clamp(float value, float min, float max) { return Math.Max(min, Math.Min(max, value)); }
-        public static int Clamp(int value, int min, int max) { return Math.Max(min, Math.Min(max, value)); }
-        public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
-        public static float Min(float a, float b) { return Math.Min(a, b); }
-        public static float Max(float a, float b) { return Math.Max(a, b); }
     }
 
     public struct Vector3
@@ -123,7 +116,6 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
-        public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##}, {2:0.##})", x, y, z); }
     }
 
     public enum KeyCode

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Common.Managers;
 using UnityEngine;
 using Xunit;
@@ -7,19 +8,20 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Starts the game's scene as the host does, with fresh prefs, and records what it prints. Commands
-/// go through the host; Printed tells what a player saw or heard since the last Clear.
+/// Starts the game's scene as the host does, on fresh prefs (which the test may set first), and
+/// records what it prints. Commands go through the host; Printed is what a player saw or heard
+/// since the last Clear. An exception printed by the engine fails the test.
 /// </summary>
 public class Scene : IDisposable
 {
     private readonly StringWriter output = new StringWriter();
     private readonly TextWriter console = Console.Out;
 
-    public Scene(Action<Scene> beforeStart = null)
+    public Scene(Action beforeStart = null)
     {
         Console.SetOut(output);
         Engine.Reset();
-        beforeStart?.Invoke(this);
+        beforeStart?.Invoke();
         GameScene.Build();
         Engine.Step();
     }
@@ -45,9 +47,9 @@ public class Scene : IDisposable
         return Manager.Get<T>();
     }
 
-    public static bool Shown(string name)
+    public static bool Active(string name)
     {
-        return Host.Find(name) != null;
+        return Engine.objects.Any(g => g.activeInHierarchy && (g.name == name || g.name == name + "(Clone)"));
     }
 
     public void Dispose()

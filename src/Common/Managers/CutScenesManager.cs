@@ -45,23 +45,23 @@ namespace Common.Managers
 
         public int Get50PercentCutSceneIndex()
         {
-            int level = Manager.Get<GameProgressManager>().level;
-            for (int i = 0; i < cutScenesList.Length; i++)
-            {
-                if (!cutScenesList[i].showed && cutScenesList[i].neededLevel == level && cutScenesList[i].showAt50PercentLove)
-                {
-                    return i;
-                }
-            }
-            return -1;
+            return FirstNotShownIndex(cutScene => cutScene.showAt50PercentLove);
         }
 
         public int Get100PercentCutSceneIndex()
         {
+            return FirstNotShownIndex(cutScene => cutScene.showAt100PercentLove);
+        }
+
+        /// <summary>
+        /// The first entry not yet shown, for the current level, with the flag; -1 for none.
+        /// </summary>
+        private int FirstNotShownIndex(System.Func<CutScene, bool> hasFlag)
+        {
             int level = Manager.Get<GameProgressManager>().level;
             for (int i = 0; i < cutScenesList.Length; i++)
             {
-                if (!cutScenesList[i].showed && cutScenesList[i].neededLevel == level && cutScenesList[i].showAt100PercentLove)
+                if (!cutScenesList[i].showed && cutScenesList[i].neededLevel == level && hasFlag(cutScenesList[i]))
                 {
                     return i;
                 }
