@@ -238,7 +238,9 @@ public class ProgressTests
     {
         using (var scene = new Scene())
         {
-            scene.Do("click Settings", "click Sound", "click SettingsPopUp/Music", "click NextLanguage");
+            // A cutscene's texts, gone with it, no longer listen for the language.
+            scene.Do("click Play", "click GoOut", "click Dinner", "click Accept", "call DinnerDate SetGirlDialogueText date.hello",
+                "call DinnerDate FinishCutScene", "click Settings", "click Sound", "click SettingsPopUp/Music", "click NextLanguage");
             Assert.Equal(0, PlayerPrefs.GetInt("manager.music.soundEnabled", 1));
             Assert.Equal(0, PlayerPrefs.GetInt("manager.music.musicEnabled", 1));
             Assert.Contains("text SettingsTitle: Paramètres", scene.Printed);
