@@ -190,6 +190,7 @@ public static class GameScene
         Button("PrevLanguage", settings.transform).gameObject.AddComponent<ChangeLanguageButton>().buttonAction = ChangeLanguageButton.ButtonAction.PREV_LANGUAGE;
         Button("NextLanguage", settings.transform).gameObject.AddComponent<ChangeLanguageButton>().buttonAction = ChangeLanguageButton.ButtonAction.NEXT_LANGUAGE;
         Fill(settings);
+        Buttons(settings, Pop(PopUpStates.none, Button("Close", settings.transform)));
 
         var support = PopUp<SupportState>(popUps, PopUpStates.support, canvas);
         support.sendButton = Button("Send", support.transform);
@@ -203,6 +204,7 @@ public static class GameScene
             rateUs.starsButton.Add(star);
         }
         Fill(rateUs);
+        Buttons(rateUs, Pop(PopUpStates.none, Button("Close", rateUs.transform)));
 
         NamePopUp(PopUp<WhatsYourNameState>(popUps, PopUpStates.whatsYourName, canvas));
         NamePopUp(PopUp<ChangeYourNameState>(popUps, PopUpStates.changeYourName, canvas));
@@ -233,6 +235,7 @@ public static class GameScene
         Buttons(unlockClothes, Pop(PopUpStates.none, Button("Close", unlockClothes.transform)));
         var randomMiniGame = PopUp<RandomMiniGameState>(popUps, PopUpStates.randomMiniGame, canvas);
         Fill(randomMiniGame);
+        Buttons(randomMiniGame, Pop(PopUpStates.none, Button("Close", randomMiniGame.transform)));
         var sms = PopUp<SMSState>(popUps, PopUpStates.sms, canvas);
         Buttons(sms, Pop(PopUpStates.none, Button("Close", sms.transform)));
 
@@ -336,6 +339,10 @@ public static class GameScene
     {
         var root = Ui(name, prefabs);
         var controller = root.AddComponent<MiniGameController>();
+        // The play itself is not in the game's code: the copy goes home after its seconds.
+        var after = root.AddComponent<GoToStateAfter>();
+        after.goToState = MenuStates.home;
+        after.startAfter = 10;
         controller.girlAnimator = Girl("Girl", root.transform).GetComponent<Animator>();
         controller.boyfriendAnimator = Boy("Boy", root.transform).GetComponent<Animator>();
         var intro = Ui("Intro", root.transform).AddComponent<IntroController>();

@@ -94,14 +94,10 @@ public class ScreenTests
             scene.Do("click Play", "click Settings");
             Assert.Equal("Home", ShownScreens());
             Assert.Equal("SettingsPopUp", ShownPopUp());
-            var after = new GameObject("x").AddComponent<GoToStateAfter>();
-            after.goToState = MenuManager.MenuStates.chooseBoy;
-            after.startAfter = 1;
-            scene.Do("wait 0.9");
-            Assert.Equal("Home", ShownScreens());
+            scene.Do("click Close", "click GoOut", "click Makeup", "click No", "wait 9.9");
+            Assert.Equal("MiniGame", ShownScreens());
             scene.Do("wait 0.2");
-            Assert.Equal("ChooseBoy", ShownScreens());
-            Assert.Null(ShownPopUp());
+            Assert.Equal("Home", ShownScreens());
         }
     }
 
