@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Common.Managers;
 
 /// <summary>
-/// The home screen's love slider. When updateSlider is set it moves to the current love and hands
+/// The home screen's love slider: it shows the current love. When updateSlider is set it hands
 /// the change on to GameProgressManager: the first cutscene at level 1, the 100% cutscene after a
 /// later level-up, otherwise the halfway/full check.
 /// </summary>
@@ -25,15 +25,14 @@ public class HomeLoveSlider : MonoBehaviour
 
     void Update()
     {
+        // maxValue first, so the value is not clamped against the previous maximum.
+        slider.maxValue = gameProgressManager.loveMaxProgress;
+        slider.value = gameProgressManager.loveProgress;
         if (!updateSlider)
         {
             return;
         }
         updateSlider = false;
-
-        // maxValue first, so the value is not clamped against the previous maximum.
-        slider.maxValue = gameProgressManager.loveMaxProgress;
-        slider.value = gameProgressManager.loveProgress;
 
         int level = gameProgressManager.level;
         if (level != shownLevel && level == 1)

@@ -66,6 +66,21 @@ public class SceneryTests
     }
 
     [Fact]
+    public void LevelUpOkWithFullCutSceneShownJustCloses()
+    {
+        using (var scene = new Scene(() =>
+        {
+            PlayerPrefs.SetInt("manager.gameprogress.level", 2);
+            PlayerPrefs.SetInt("manager.cutscenes.showed.1", 1);
+        }))
+        {
+            scene.Do("click Play", "call Managers GoToPopUpNo 10", "click Ok");
+            Assert.False(Scene.Active("LevelUpPopUp"));
+            Assert.False(Scene.Active("CutScene"));
+        }
+    }
+
+    [Fact]
     public void TextPopUpsNameTheCoupleAndCloseOnTheirButtons()
     {
         using (var scene = new Scene(() => PlayerPrefs.SetInt("manager.gameprogress.level", 1)))

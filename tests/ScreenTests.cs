@@ -134,6 +134,12 @@ public class ScreenTests
             Assert.Contains("log Stats: ad shown, reason XCRAFT_TITLE", scene.Printed);
             Assert.Contains("ad banner hidden", scene.Printed);
         }
+        using (var scene = new Scene(() => PlayerPrefs.SetInt("debugAdsFree", 1)))
+        {
+            scene.Do("click Play", "click Title", "click Play", "click Messages", "click Close", "click Messages",
+                "click Close", "click Messages");
+            Assert.DoesNotContain("ad interstitial", scene.Printed);
+        }
     }
 
     [Fact]
@@ -225,9 +231,11 @@ public class ScreenTests
             Assert.Null(ShownPopUp());
             Assert.DoesNotContain("achievement ", scene.Printed);
         }
-        using (var scene = new Scene(Prefs(1, 0)))
+        using (var scene = new Scene(Prefs(2, 0, ("manager.gameprogress.loveProgress", 50))))
         {
             scene.Do("click Play");
+            var slider = Host.Find("LoveSlider").GetComponent<Slider>();
+            Assert.Equal((48f, 300f), (slider.value, slider.maxValue));
             Assert.True(EventShown());
             Assert.NotEqual(0, PlayerPrefs.GetInt("manager.randomevent.lastEventTimeStamp"));
             scene.Do("click Title", "click Play");

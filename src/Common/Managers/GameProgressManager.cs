@@ -234,8 +234,12 @@ namespace Common.Managers
         public void ShowCutSceneAt100Percent()
         {
             int index = cutScenesManager.Get100PercentCutSceneIndex();
-            cutScenesManager.ChooseCutSceneNo(index);
-            menuManager.GoToCutScene();
+            // -1 means the level's full cutscene was already shown.
+            if (index != -1)
+            {
+                cutScenesManager.ChooseCutSceneNo(index);
+                menuManager.GoToCutScene();
+            }
         }
 
         public void ShowCutSceneAt50Percent()

@@ -31,8 +31,8 @@ namespace Common.Managers
             askCounts.TryGetValue(context, out askCount);
             askCount++;
             askCounts[context] = askCount;
-            // With 3, the third, sixth, ... ask of a context shows an ad.
-            return askCount % settings.GetInt(keyInterstitialEvery()) == 0;
+            // With 3, the third, sixth, ... ask of a context shows an ad; never while ads-free.
+            return askCount % settings.GetInt(keyInterstitialEvery()) == 0 && !this.context.isAdsFree;
         }
     }
 }

@@ -29,7 +29,7 @@ namespace Common.Managers
         {
             int lastSeconds;
             lastAdSeconds.TryGetValue(context, out lastSeconds);
-            if (secondsSinceStartup - lastSeconds < settings.GetInt(keyInterstitialIntervalSeconds()))
+            if (this.context.isAdsFree || secondsSinceStartup - lastSeconds < settings.GetInt(keyInterstitialIntervalSeconds()))
             {
                 return false;
             }
