@@ -279,8 +279,8 @@ public static class GameScene
     private static void Date<T>(PopUpManager popUps, PopUpStates state, Transform canvas, string cutScene) where T : CommonState
     {
         var popUp = PopUp<T>(popUps, state, canvas);
-        Fill(popUp);
         Set(popUp, "cutScenePrefab", cutScene == null ? null : CutScenePrefab(cutScene));
+        Fill(popUp);
         Buttons(popUp, Pop(PopUpStates.none, Button("Close", popUp.transform)));
     }
 
@@ -433,11 +433,11 @@ public static class GameScene
     /// <summary>
     /// Gives each unset Button, text, GameObject and Animator field of the component a child object
     /// named after the field ("yesButton" becomes the button "Yes"). Unset arrays of buttons are left
-    /// out, and so are the menu and popup buttons, which Buttons sets.
+    /// out, and so are the menu and popup buttons, which Buttons sets, and prefabs, which are no child.
     /// </summary>
     private static void Fill(Component component)
     {
-        foreach (var field in component.GetType().GetFields().Where(f => f.GetValue(component) == null))
+        foreach (var field in component.GetType().GetFields().Where(f => f.GetValue(component) == null && !f.Name.EndsWith("Prefab")))
         {
             string name = Capitalized(field.Name.Replace("Button", "").Replace("GameObject", ""));
             if (field.FieldType == typeof(Button))

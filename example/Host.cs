@@ -93,11 +93,13 @@ public static class Host
     /// <summary>
     /// Calls a public method of a component on the object, as the scene's FSMs and animation events
     /// would. The argument is converted to the parameter's type; for a component it names the
-    /// object (a prefab too) that holds it.
+    /// object (a prefab too) that holds it. "COMPONENT.METHOD" names the component too.
     /// </summary>
     private static void Call(GameObject target, string methodName, string argument)
     {
-        var found = target.GetComponents<Component>()
+        string componentName = methodName.Contains('.') ? methodName.Split('.')[0] : null;
+        methodName = methodName.Split('.').Last();
+        var found = target.GetComponents<Component>().Where(c => componentName == null || c.GetType().Name == componentName)
             .Select(c => Tuple.Create(c, c.GetType().GetMethods().FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == (argument == null ? 0 : 1))))
             .FirstOrDefault(t => t.Item2 != null) ?? throw new ArgumentException("no method " + methodName + " on " + target.name);
         var parameters = found.Item2.GetParameters();

@@ -12,7 +12,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float time { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
     }
 
@@ -90,7 +89,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        internal static System.Random generator = new System.Random(1);
+        internal static System.Random generator = new System.Random();
 
         public static int Range(int min, int max) { return max > min ? generator.Next(min, max) : min; }
     }
@@ -98,7 +97,6 @@ namespace UnityEngine
     public static class Mathf
     {
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-        public static float Clamp(float value, float min, float max) { return Math.Max(min, Math.Min(max, value)); }
     }
 
     public struct Vector3
@@ -120,7 +118,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
         Alpha1,
         Alpha2
     }
@@ -185,21 +182,21 @@ namespace UnityEngine
         public float pitch = 1f;
         public bool loop;
 
-        public bool isPlaying { get; private set; }
+        private bool playing;
 
         public void Play()
         {
-            isPlaying = true;
+            playing = true;
             Engine.Print("audio " + name + " play " + clip + (loop ? " looped" : ""));
         }
 
         public void Stop()
         {
-            if (isPlaying)
+            if (playing)
             {
                 Engine.Print("audio " + name + " stop");
             }
-            isPlaying = false;
+            playing = false;
         }
 
         public void PlayOneShot(AudioClip oneShot)

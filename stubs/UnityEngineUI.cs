@@ -8,11 +8,7 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
 
-    public abstract class UnityEventBase
-    {
-    }
-
-    public class UnityEvent : UnityEventBase
+    public class UnityEvent
     {
         private List<UnityAction> listeners = new List<UnityAction>();
 
@@ -38,11 +34,6 @@ namespace UnityEngine.EventSystems
     {
         void OnPointerDown(PointerEventData eventData);
     }
-
-    public interface IPointerClickHandler
-    {
-        void OnPointerClick(PointerEventData eventData);
-    }
 }
 
 namespace UnityEngine.UI
@@ -64,26 +55,10 @@ namespace UnityEngine.UI
 
     public class Selectable : Behaviour
     {
-        public bool interactable = true;
         public Graphic targetGraphic;
-
-        /// <summary>
-        /// A canvas group on the object or above it that is not interactable blocks the control.
-        /// </summary>
-        public bool IsInteractable()
-        {
-            for (var t = transform; t != null; t = t.parent)
-            {
-                if (t.gameObject.components.OfType<CanvasGroup>().Any(g => g.enabled && !g.interactable))
-                {
-                    return false;
-                }
-            }
-            return interactable;
-        }
     }
 
-    public class Button : Selectable, IPointerClickHandler
+    public class Button : Selectable
     {
         public class ButtonClickedEvent : Events.UnityEvent
         {
@@ -91,9 +66,19 @@ namespace UnityEngine.UI
 
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
 
-        public void OnPointerClick(PointerEventData eventData)
+        /// <summary>
+        /// A canvas group on the object or above it that is not interactable blocks the click.
+        /// </summary>
+        internal void Click()
         {
-            if (gameObject.activeInHierarchy && enabled && IsInteractable())
+            for (var t = transform; t != null; t = t.parent)
+            {
+                if (t.gameObject.components.OfType<CanvasGroup>().Any(g => g.enabled && !g.interactable))
+                {
+                    return;
+                }
+            }
+            if (gameObject.activeInHierarchy && enabled)
             {
                 onClick.Invoke();
             }
@@ -102,11 +87,10 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        public float minValue;
         public float maxValue = 1f;
         private float sliderValue;
 
-        public float value { get { return sliderValue; } set { sliderValue = Mathf.Clamp(value, minValue, maxValue); } }
+        public float value { get { return sliderValue; } set { sliderValue = System.Math.Max(0f, System.Math.Min(maxValue, value)); } }
     }
 }
 
