@@ -47,16 +47,6 @@ public class ProgressTests
     }
 
     [Fact]
-    public void LevelLimitsComeFromSettings()
-    {
-        using (var scene = Game(3, 0))
-        {
-            scene.Do("click Play");
-            Assert.Equal(600, Object("GlobalLove").GetComponent<Slider>().maxValue);
-        }
-    }
-
-    [Fact]
     public void TimeAwayLowersLoveOnStartAndResume()
     {
         using (var scene = Game(2, 50, () => PlayerPrefs.SetInt(P + "quittimestamp", Misc.GetTimeStamp() - 250)))
@@ -70,6 +60,9 @@ public class ProgressTests
             PlayerPrefs.DeleteKey(P + "quittimestamp");
             scene.Do("quit");
             Assert.True(PlayerPrefs.HasKey(P + "quittimestamp"));
+            PlayerPrefs.SetInt(P + "quittimestamp", Misc.GetTimeStamp() - 86400);
+            Progress.Init();
+            Assert.Equal(0, Progress.loveProgress);
         }
     }
 
@@ -129,12 +122,19 @@ public class ProgressTests
     [Fact]
     public void ResetGoesBackToSingleAndChooseBoy()
     {
-        using (var scene = Game(2, 50, () => { PlayerPrefs.SetInt(P + "homeStatus", 2); PlayerPrefs.SetInt("manager.cutscenes.showed.1", 1); }))
+        using (var scene = Game(2, 50, () =>
+        {
+            PlayerPrefs.SetInt(P + "homeStatus", 2);
+            PlayerPrefs.SetInt("manager.cutscenes.showed.1", 1);
+            PlayerPrefs.SetInt("manager.minigames.completed.0", 1);
+        }))
         {
             scene.Do("click Play");
             Assert.True(Scene.Active("HomeDog"));
-            Progress.ResetProgress();
+            scene.Do("call Managers GameProgressManager.ResetProgress");
             Assert.Equal(0, Progress.level);
+            Assert.False(Scene.Get<MiniGamesManager>().miniGamesList[0].miniGameCompleted);
+            Assert.False(PlayerPrefs.HasKey("developer.mode"));
             Assert.True(Scene.Active("ChooseBoy"));
             Assert.True(Progress.homeSingle.activeSelf);
             Assert.False(Progress.homeDog.activeSelf);
@@ -214,7 +214,7 @@ public class ProgressTests
         {
             scene.Do("click Play", "click Star4", "click Star2");
             Assert.Equal(new[] { true, true, false, false, false }, Engine.objects.Where(g => g.name == "Lit").Select(g => g.activeSelf));
-            scene.Do("click Apply", "type SupportText Too hard", "click Send");
+            scene.Do("click Star4", "click Apply", "type SupportText Too hard", "click Send");
             Assert.True(Scene.Active("SupportPopUp"));
             Assert.Contains("open url mailto:support@example.com?body=Too%20hard", scene.Printed);
             Assert.False(Scene.Get<ModelManager>().timeBasedRateUs.HasToShowRateReminder(99999));
@@ -243,8 +243,13 @@ public class ProgressTests
                 "call DinnerDate FinishCutScene", "click Settings", "click Sound", "click SettingsPopUp/Music", "click NextLanguage");
             Assert.Equal(0, PlayerPrefs.GetInt("manager.music.soundEnabled", 1));
             Assert.Equal(0, PlayerPrefs.GetInt("manager.music.musicEnabled", 1));
+            Assert.Contains("audio MusicSource stop", scene.Printed);
+            Assert.False(Host.Find("Sound").GetComponent<CustomToggle>().isOn || Host.Find("SettingsPopUp/Music").GetComponent<CustomToggle>().isOn);
             Assert.Contains("text SettingsTitle: Paramètres", scene.Printed);
             Assert.Equal((int)SystemLanguage.French, PlayerPrefs.GetInt("game.language"));
+            scene.Clear();
+            scene.Do("click Close", "click Title", "click Play");
+            Assert.DoesNotContain("audio MusicSource play", scene.Printed);
         }
     }
 

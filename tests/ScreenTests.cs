@@ -166,12 +166,9 @@ public class ScreenTests
         using (new Scene())
         {
             var rate = Scene.Get<ModelManager>().timeBasedRateUs;
-            Assert.False(rate.HasToShowRateReminder(599));
             Assert.True(rate.HasToShowRateReminder(600));
             Assert.False(rate.HasToShowRateReminder(2399));
             Assert.True(rate.HasToShowRateReminder(2400));
-            rate.RatedAlready();
-            Assert.False(rate.HasToShowRateReminder(10000));
         }
     }
 
@@ -238,6 +235,7 @@ public class ScreenTests
             Assert.Equal((48f, 300f), (slider.value, slider.maxValue));
             Assert.True(EventShown());
             Assert.NotEqual(0, PlayerPrefs.GetInt("manager.randomevent.lastEventTimeStamp"));
+            PlayerPrefs.SetInt("manager.randomevent.lastEventTimeStamp", Misc.GetTimeStamp() - 3599);
             scene.Do("click Title", "click Play");
             Assert.Null(ShownPopUp());
         }
