@@ -11,8 +11,9 @@ public class MiniGameState : CommonState
     }
     
 
-    private void OnEnable()
+    public override void OnEnable()
     {
+        base.OnEnable();
     }
 
     private void StartIntro()

@@ -89,8 +89,7 @@ public class SetBoyfriendOutfit : MonoBehaviour
             boyfriendManager = Manager.Get<BoyfriendsManager>();
         }
 
-        // Everything is hidden first because the Update* methods here only switch parts on and
-        // never hide the previous set.
+        // Everything is hidden first; the Update* methods hide only the set they last showed.
         DeactiveAll();
 
         if (boyfriendManager == null )
@@ -283,6 +282,16 @@ public class SetBoyfriendOutfit : MonoBehaviour
         currentHeadIndex = currentBodyOutfitIndex;
         if (lastHeadIndex != currentHeadIndex)
         {
+            // A negative last index means nothing has been shown yet, so there is nothing to hide.
+            if (lastHeadIndex >= 0)
+            {
+                ActivateIfNotNull(heads[lastHeadIndex], false);
+                if (lastHeadIndex < additionalHeads.Length)
+                {
+                    ActivateIfNotNull(additionalHeads[lastHeadIndex], false);
+                }
+            }
+
             if (heads[currentHeadIndex] != null)
             {
                 heads[currentHeadIndex].SetActive(true);
@@ -298,13 +307,21 @@ public class SetBoyfriendOutfit : MonoBehaviour
     }
 
     /// <summary>
-    /// This only enables the new set and does not hide the old one, so a change after Start leaves
-    /// the previous parts visible too.
+    /// Hides the previous set, then enables the new one.
     /// </summary>
     void UpdateBodyOutfit()
     {
         if (lastBodyOutfitIndex != currentBodyOutfitIndex)
         {
+            if (lastBodyOutfitIndex >= 0)
+            {
+                ActivateIfNotNull(bodyParts[lastBodyOutfitIndex].body, false);
+                ActivateIfNotNull(bodyParts[lastBodyOutfitIndex].rightArm, false);
+                ActivateIfNotNull(bodyParts[lastBodyOutfitIndex].rightForearm, false);
+                ActivateIfNotNull(bodyParts[lastBodyOutfitIndex].leftArm, false);
+                ActivateIfNotNull(bodyParts[lastBodyOutfitIndex].leftForearm, false);
+            }
+
             if (bodyParts[currentBodyOutfitIndex].body != null)
             {
                 bodyParts[currentBodyOutfitIndex].body.SetActive(true);
@@ -339,6 +356,15 @@ public class SetBoyfriendOutfit : MonoBehaviour
     {
         if (lastShortsOutfitIndex != currentShortsOutfitIndex)
         {
+            if (lastShortsOutfitIndex >= 0)
+            {
+                ActivateIfNotNull(shortsParts[lastShortsOutfitIndex].pelvis, false);
+                ActivateIfNotNull(shortsParts[lastShortsOutfitIndex].rightThigh, false);
+                ActivateIfNotNull(shortsParts[lastShortsOutfitIndex].rightCalf, false);
+                ActivateIfNotNull(shortsParts[lastShortsOutfitIndex].leftThigh, false);
+                ActivateIfNotNull(shortsParts[lastShortsOutfitIndex].leftCalf, false);
+            }
+
             if (shortsParts[currentShortsOutfitIndex].pelvis != null)
             {
                 shortsParts[currentShortsOutfitIndex].pelvis.SetActive(true);
@@ -373,6 +399,12 @@ public class SetBoyfriendOutfit : MonoBehaviour
 
         if (lastShoeOutfitIndex != currentShoeOutfitIndex)
         {
+            if (lastShoeOutfitIndex >= 0)
+            {
+                ActivateIfNotNull(shoesParts[lastShoeOutfitIndex].rightFoot, false);
+                ActivateIfNotNull(shoesParts[lastShoeOutfitIndex].leftFoot, false);
+            }
+
             if (shoesParts[currentShoeOutfitIndex].rightFoot != null)
             {
                 shoesParts[currentShoeOutfitIndex].rightFoot.SetActive(true);

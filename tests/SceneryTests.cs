@@ -280,6 +280,7 @@ public class SceneryTests
             Assert.Equal(3, boyfriend.bodyOutfitIndex);
             Assert.Equal(0, boyfriend.shortsOutfitIndex);
             Assert.True(On("Boyfriend/Body3") && On("Boyfriend/Head3") && On("Boyfriend/Shorts0"));
+            Assert.False(On("Boyfriend/Body0") || On("Boyfriend/Head0"));
             scene.Do("call Managers GoToChooseBoy");
             Assert.True(On("CHRIS/Head1") && On("CHRIS/Body1") && On("CALEB/Shoes3"));
             Assert.False(On("CHRIS/Body0"));

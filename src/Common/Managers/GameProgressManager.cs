@@ -101,7 +101,10 @@ namespace Common.Managers
                 if (loveProgress > 0)
                 {
                     loveProgress += decreasePerMin[level];
-
+                    if (loveProgress < 0)
+                    {
+                        loveProgress = 0;
+                    }
                 }
                 else
                 {
