@@ -17,13 +17,13 @@ public class CutSceneController : MonoBehaviour
     public Animator girlAnimator;
     public Animator girlDialogueAnimator;
     public TextMeshProUGUI girlDialogueText;
-    private Animator girlDialogueAnimator2;
+    private Animator girlTalkAnimator;
 
     public bool boyEnabled = true;
     public Animator boyAnimator;
     public Animator boyDialogueAnimator;
     public TextMeshProUGUI boyDialogueText;
-    private Animator boyDialogueAnimator2;
+    private Animator boyTalkAnimator;
 
     public TextMeshProUGUI blackBGText;
     public TextMeshProUGUI whiteBGText;
@@ -160,7 +160,7 @@ public class CutSceneController : MonoBehaviour
                 girlAnimator = girl.GetComponent<Animator>();
                 // The parent's animator runs the "Talk" state, separate from the face animator
                 // that takes expression triggers.
-                girlDialogueAnimator2 = girlAnimator.transform.parent.GetComponent<Animator>();
+                girlTalkAnimator = girlAnimator.transform.parent.GetComponent<Animator>();
             }
             catch
             {
@@ -174,7 +174,7 @@ public class CutSceneController : MonoBehaviour
             {
                 SetBoyfriendOutfit boy = this.transform.GetComponentInChildren<SetBoyfriendOutfit>();
                 boyAnimator = boy.GetComponent<Animator>();
-                boyDialogueAnimator2 = boyAnimator.transform.parent.GetComponent<Animator>();
+                boyTalkAnimator = boyAnimator.transform.parent.GetComponent<Animator>();
             }
             catch
             {
@@ -190,9 +190,9 @@ public class CutSceneController : MonoBehaviour
         girlDialogueTranslateText.translationKey = text;
         girlDialogueTranslateText.ForceRefresh();
 
-        if (girlDialogueAnimator2 != null)
+        if (girlTalkAnimator != null)
         {
-            girlDialogueAnimator2.SetBool("Talk", true);
+            girlTalkAnimator.SetBool("Talk", true);
         }
     }
 
@@ -209,9 +209,9 @@ public class CutSceneController : MonoBehaviour
 
         girlDialogueAnimator.Play("Show");
 
-        if (girlDialogueAnimator2 != null)
+        if (girlTalkAnimator != null)
         {
-            girlDialogueAnimator2.SetBool("Talk", true);
+            girlTalkAnimator.SetBool("Talk", true);
         }
     }
 
@@ -219,9 +219,9 @@ public class CutSceneController : MonoBehaviour
     {
         girlDialogueAnimator.Play("Hide");
         
-        if (girlDialogueAnimator2 != null)
+        if (girlTalkAnimator != null)
         {
-            girlDialogueAnimator2.SetBool("Talk", false);
+            girlTalkAnimator.SetBool("Talk", false);
         }
     }
 
@@ -231,9 +231,9 @@ public class CutSceneController : MonoBehaviour
     /// </summary>
     public void SetBoyDialogueText(string text)
     {
-        if (boyDialogueAnimator2 != null)
+        if (boyTalkAnimator != null)
         {
-            boyDialogueAnimator2.SetBool("Talk", true);
+            boyTalkAnimator.SetBool("Talk", true);
         }
 
         boyDialogueTranslateText.translationKey = text;
@@ -249,9 +249,9 @@ public class CutSceneController : MonoBehaviour
 
         boyDialogueAnimator.Play("Show");
 
-        if (boyDialogueAnimator2 != null)
+        if (boyTalkAnimator != null)
         {
-            boyDialogueAnimator2.SetBool("Talk", true);
+            boyTalkAnimator.SetBool("Talk", true);
         }
     }
 
@@ -259,9 +259,9 @@ public class CutSceneController : MonoBehaviour
     {
         boyDialogueAnimator.Play("Hide");
         
-        if (boyDialogueAnimator2 != null)
+        if (boyTalkAnimator != null)
         {
-            boyDialogueAnimator2.SetBool("Talk", false);
+            boyTalkAnimator.SetBool("Talk", false);
         }
     }
 

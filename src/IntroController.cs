@@ -10,11 +10,11 @@ public class IntroController : MonoBehaviour
 {
     public Animator girlDialogueAnimator;
     public TextMeshProUGUI girlDialogueText;
-    private Animator girlDialogueAnimator2;
+    private Animator girlTalkAnimator;
 
     public Animator boyDialogueAnimator;
     public TextMeshProUGUI boyDialogueText;
-    private Animator boyDialogueAnimator2;
+    private Animator boyTalkAnimator;
 
     public TextMeshProUGUI blackBGText;
     public TextMeshProUGUI whiteBGText;
@@ -32,11 +32,11 @@ public class IntroController : MonoBehaviour
         // among the parents.
         if (boyAnimator != null)
         {
-            boyDialogueAnimator2 = boyAnimator.transform.parent.GetComponent<Animator>();
+            boyTalkAnimator = boyAnimator.transform.parent.GetComponent<Animator>();
         }
         if (girlAnimator != null)
         {
-            girlDialogueAnimator2 = girlAnimator.transform.parent.GetComponent<Animator>();
+            girlTalkAnimator = girlAnimator.transform.parent.GetComponent<Animator>();
         }
 
         girlDialogueTranslateText = girlDialogueText.GetComponent<TranslateTextTMPro>();
@@ -74,9 +74,9 @@ public class IntroController : MonoBehaviour
     {
         girlDialogueAnimator.Play("Show");
 
-        if (girlDialogueAnimator2 != null)
+        if (girlTalkAnimator != null)
         {
-            girlDialogueAnimator2.SetBool("Talk", true);
+            girlTalkAnimator.SetBool("Talk", true);
         }
     }
 
@@ -84,9 +84,9 @@ public class IntroController : MonoBehaviour
     {
         girlDialogueAnimator.Play("Hide");
 
-        if (girlDialogueAnimator2 != null)
+        if (girlTalkAnimator != null)
         {
-            girlDialogueAnimator2.SetBool("Talk", false);
+            girlTalkAnimator.SetBool("Talk", false);
         }
     }
 
@@ -100,9 +100,9 @@ public class IntroController : MonoBehaviour
     {
         boyDialogueAnimator.Play("Show");
 
-        if (boyDialogueAnimator2 != null)
+        if (boyTalkAnimator != null)
         {
-            boyDialogueAnimator2.SetBool("Talk", true);
+            boyTalkAnimator.SetBool("Talk", true);
         }
     }
 
@@ -110,9 +110,9 @@ public class IntroController : MonoBehaviour
     {
         boyDialogueAnimator.Play("Hide");
 
-        if (boyDialogueAnimator2 != null)
+        if (boyTalkAnimator != null)
         {
-            boyDialogueAnimator2.SetBool("Talk", false);
+            boyTalkAnimator.SetBool("Talk", false);
         }
     }
 
