@@ -90,7 +90,7 @@ public class SetBoyfriendOutfit : MonoBehaviour
         }
 
         // Everything is hidden first; the Update* methods hide only the set they last showed.
-        DeactiveAll();
+        DeactivateAll();
 
         if (boyfriendManager == null )
         {
@@ -151,15 +151,15 @@ public class SetBoyfriendOutfit : MonoBehaviour
         // InjectPrefabAdvanced, is swallowed so dressing still completes.
         try
         {
-            var ctrl = GetComponentInParent<CutSceneController>();
-            if(ctrl != null)
+            var cutSceneController = GetComponentInParent<CutSceneController>();
+            if(cutSceneController != null)
             {
-                var u = GetComponentInParent<InjectPrefabAdvanced>();
-                u.enabled = false;
+                var injectPrefab = GetComponentInParent<InjectPrefabAdvanced>();
+                injectPrefab.enabled = false;
                 // The cutscene controller receives this figure's Animator before CheckGirlNBoy
                 // runs, so the assignment must come first.
-                ctrl.boyAnimator = GetComponent<Animator>();
-                ctrl.CheckGirlNBoy();
+                cutSceneController.boyAnimator = GetComponent<Animator>();
+                cutSceneController.CheckGirlNBoy();
             }
         }
         catch { }
@@ -168,7 +168,7 @@ public class SetBoyfriendOutfit : MonoBehaviour
     /// <summary>
     /// Hides every head and part across all sets; null slots are skipped.
     /// </summary>
-    void DeactiveAll()
+    void DeactivateAll()
     {
         foreach (GameObject head in heads)
         {
@@ -190,19 +190,19 @@ public class SetBoyfriendOutfit : MonoBehaviour
             ActivateIfNotNull(body.leftForearm, false);
         }
 
-        foreach (ShortsParts shout in shortsParts)
+        foreach (ShortsParts shorts in shortsParts)
         {
-            ActivateIfNotNull(shout.leftCalf, false);
-            ActivateIfNotNull(shout.leftThigh, false);
-            ActivateIfNotNull(shout.pelvis, false);
-            ActivateIfNotNull(shout.rightCalf, false);
-            ActivateIfNotNull(shout.rightThigh, false);
+            ActivateIfNotNull(shorts.leftCalf, false);
+            ActivateIfNotNull(shorts.leftThigh, false);
+            ActivateIfNotNull(shorts.pelvis, false);
+            ActivateIfNotNull(shorts.rightCalf, false);
+            ActivateIfNotNull(shorts.rightThigh, false);
         }
 
-        foreach (ShoesParts sh in shoesParts)
+        foreach (ShoesParts shoes in shoesParts)
         {
-            ActivateIfNotNull(sh.leftFoot, false);
-            ActivateIfNotNull(sh.rightFoot, false);
+            ActivateIfNotNull(shoes.leftFoot, false);
+            ActivateIfNotNull(shoes.rightFoot, false);
         }
     }
 

@@ -4,8 +4,8 @@ using Common.Managers;
 
 
 /// <summary>
-/// Dresses the girl figure. Unlike the boyfriend, it hides the previous set when the index changes,
-/// and the head is chosen separately from the body.
+/// Dresses the girl figure. It hides the previous set when the index changes, and the head is
+/// chosen separately from the body.
 /// </summary>
 public class SetGirlOutfit : MonoBehaviour
 {
@@ -185,13 +185,13 @@ public class SetGirlOutfit : MonoBehaviour
         // CheckGirlNBoy.
         try
         {
-            var ctrl = GetComponentInParent<CutSceneController>();
-            if (ctrl != null)
+            var cutSceneController = GetComponentInParent<CutSceneController>();
+            if (cutSceneController != null)
             {
-                var u = GetComponentInParent<InjectPrefabAdvanced>();
-                u.enabled = false;
-                ctrl.girlAnimator = GetComponent<Animator>();
-                ctrl.CheckGirlNBoy();
+                var injectPrefab = GetComponentInParent<InjectPrefabAdvanced>();
+                injectPrefab.enabled = false;
+                cutSceneController.girlAnimator = GetComponent<Animator>();
+                cutSceneController.CheckGirlNBoy();
             }
         }
         catch { }
