@@ -22,7 +22,7 @@ namespace Common.Waterfall
             }
         }
 
-        private List<IAdWaterfallStep> steps = new List<IAdWaterfallStep> { new HeyzappAdWaterfallStep() };
+        private List<IAdWaterfallStep> steps = new List<IAdWaterfallStep> { new HeyzapAdWaterfallStep() };
 
         public void ShowInterstitialAd(string tag)
         {

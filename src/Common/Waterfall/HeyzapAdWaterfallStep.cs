@@ -8,7 +8,7 @@ namespace Common.Waterfall {
     /// Adapts HeyzapManagerV2 callbacks to the waterfall delegates; callback types not tested for
     /// here are ignored.
     /// </summary>
-    public class HeyzappAdWaterfallStep : IAdWaterfallStep {
+    public class HeyzapAdWaterfallStep : IAdWaterfallStep {
         private HeyzapManagerV2 heyzapManager => Manager.Get<HeyzapManagerV2>();
 
         public void ShowInterstitialAd(string adTag, OnShowAdFailed onShowAdFailed)
@@ -62,7 +62,7 @@ namespace Common.Waterfall {
         }
 
         public override string ToString() {
-            return "HeyzappAdWaterfallStep";
+            return "HeyzapAdWaterfallStep";
         }
     }
 }
