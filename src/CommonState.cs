@@ -107,17 +107,16 @@ public class CommonState : MonoBehaviour
     }
     
     protected void TryToShowAd() {
-        var adContextLower = this.adContext;
         bool hasToShowAd;
         // Only "home" uses time-based rules; a missing "timeSinceStartup" reads as 0.
-        if (adContextLower == "home") {
-            hasToShowAd = this.modelManager.timeBasedAdRequirements.HasToShowAdForContext(adContextLower, PlayerPrefs.GetInt("timeSinceStartup"));
+        if (this.adContext == "home") {
+            hasToShowAd = this.modelManager.timeBasedAdRequirements.HasToShowAdForContext(this.adContext, PlayerPrefs.GetInt("timeSinceStartup"));
         } else {
-            hasToShowAd = this.modelManager.simpleAdRequirements.HasToShowAdForContext(adContextLower);
+            hasToShowAd = this.modelManager.simpleAdRequirements.HasToShowAdForContext(this.adContext);
         }
         
         if (hasToShowAd) {
-            string contextTitle = adContextLower.ToTitleCase();
+            string contextTitle = this.adContext.ToTitleCase();
             AdWaterfall.get.ShowInterstitialAd(contextTitle);
             // Set only when an ad was requested, not when it actually displayed.
             this.shownInterstitial = true;

@@ -31,7 +31,6 @@ public class RandomMiniGameState : CommonState
     private void PlayRandomMiniGame()
     {
         // Choose minigame
-        int currentLevel = gameProgressManager.level;
         System.Collections.Generic.List<int> unlockedMiniGames = new System.Collections.Generic.List<int>();
 
         // Starts at 1, so mini-game 0 is never chosen at random.
