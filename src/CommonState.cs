@@ -62,10 +62,10 @@ public class CommonState : MonoBehaviour
             int buttonStateNo = (int) menuButtonController.goToState;
             menuButtonController.buttonToClick.onClick.AddListener(()=>{MenuButtonClicked(buttonStateNo);});
         }
-        foreach (var menuButtonController in this.popUpButtons)
+        foreach (var popUpButtonController in this.popUpButtons)
         {
-            int buttonStateNo = (int) menuButtonController.goToState;
-            menuButtonController.buttonToClick.onClick.AddListener(()=>{PopUpButtonClicked(buttonStateNo);});
+            int buttonStateNo = (int) popUpButtonController.goToState;
+            popUpButtonController.buttonToClick.onClick.AddListener(()=>{PopUpButtonClicked(buttonStateNo);});
         }
     }
 
